@@ -1,0 +1,41 @@
+using UnityEngine;
+
+namespace zaltevik
+{
+	// Float Interpolator
+	[System.Serializable]
+	public class LinearInterpolator : Interpolator
+	{
+		public LinearInterpolator()
+		{
+		}
+		
+		public LinearInterpolator(float _speed, float _start, float _end, Interpolator.OnFinished _cb)
+			: base(_speed, _cb)
+		{
+			defineFloatInterpolator(_start, _end);
+		}
+		
+		public LinearInterpolator(float _speed, Vector2 _start, Vector2 _end, Interpolator.OnFinished _cb)
+			: base(_speed, _cb)
+		{
+			defineVector2Interpolator(_start, _end);
+		}
+		
+		
+		public LinearInterpolator(float _speed, Vector3 _start, Vector3 _end, Interpolator.OnFinished _cb) 
+			: base(_speed, _cb)
+		{
+			defineVector3Interpolator(_start, _end);
+		}
+		
+		/// <summary>
+		/// With the base isFinished clamp, the last value is exactly 1.
+		/// </summary>
+		public override void computeNextInterpolatedValue()
+		{
+			// The factor equals step, giving constant speed.
+			interpolatedValue = step;
+		}
+	}
+}
