@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Net.NetworkInformation;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -39,7 +38,7 @@ namespace UnityEngine
 		// the activity's answers, by method name
 		private static readonly Dictionary<string, Func<object>> mAnswers = new Dictionary<string, Func<object>> {
 			{ "getDeviceId", () => Convert.ToHexString (SHA256.HashData (Encoding.UTF8.GetBytes (Environment.MachineName))).Substring (0, 16).ToLowerInvariant () },
-			{ "getDeviceModel", () => RuntimeInformation.OSDescription },
+			{ "getDeviceModel", () => Environment.MachineName },
 			{ "getDeviceDisplayDensity", () => "mdpi" },
 			{ "getDeviceDisplayLayoutSize", () => "normal" },
 			{ "getLanguage", () => CultureInfo.CurrentCulture.TwoLetterISOLanguageName },
