@@ -16,7 +16,6 @@ public abstract class ZaltevikGUIWidget {
 	}
 
 	public void setVisible(bool _visible) { mVisible = _visible; }
-	public bool isVisible() { return mVisible; }
 	public abstract void draw();
 	public virtual void processTouch() {}
 	public abstract Rect getRect();

@@ -28,7 +28,6 @@ public abstract class ZaltevikGameManager : MonoBehaviour {
 	public static GAME_MODE gameMode;
 	public static GAME_STATE gameState;
 	public static int CURRENT_WORLD = 1, CURRENT_LEVEL = 1;
-	public const int NB_WORLDS = 4;
 	public const int NB_LEVELS_BY_WORLD = 15;
 
 	private int mNbStars;
