@@ -61,18 +61,14 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
-		public Vector3 size = new Vector3(1, 1, 1);
-
-		// Slabs in the box's local space; a ray starting inside misses, as in the engine
+		// Slabs of the unit box in its local space; a ray starting inside misses, as in the engine
 		internal override float raycast(Ray _ray)
 		{
 			Vector3 o = transform.InverseTransformPoint(_ray.origin);
 			Vector3 d = transform.InverseTransformPoint(_ray.origin + _ray.direction) - o;
-			o = o - center;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++) {
-				float h = size[i] / 2;
+				float h = 0.5f;
 				if (d[i] == 0) {
 					if (Math.Abs(o[i]) > h) return -1;
 					continue;
