@@ -140,7 +140,10 @@ public static class Program
 		}
 		Host.SetScreen(mWidth, mHeight);
 		Scenes.register();
+		Host.KeepPrefs("PlayerPrefs.txt");
 		Application.LoadLevel(ZaltevikUIManager.MENU_SCENE);
+		// the menu is built at the end of the first frame and draws in the second
+		Host.RunFrame();
 		Host.RunFrame();
 
 		string _line;

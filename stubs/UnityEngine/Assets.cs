@@ -107,11 +107,31 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		internal static Dictionary<string, object> mPrefs = new Dictionary<string, object>();
+		// The file the prefs are kept in between runs (set by the host); null: in memory only
+		internal static string mFile;
 
 		public static bool HasKey(string _key) { return mPrefs.ContainsKey(_key); }
 		public static int GetInt(string _key, int _default = 0) { return mPrefs.TryGetValue(_key, out object v) && v is int i ? i : _default; }
 		public static string GetString(string _key, string _default = "") { return mPrefs.TryGetValue(_key, out object v) && v is string s ? s : _default; }
-		public static void SetInt(string _key, int _value) { mPrefs[_key] = _value; }
-		public static void SetString(string _key, string _value) { mPrefs[_key] = _value; }
+		public static void SetInt(string _key, int _value) { mPrefs[_key] = _value; save(); }
+		public static void SetString(string _key, string _value) { mPrefs[_key] = _value; save(); }
+
+		// One line a pref: "int" or "string", the key and the value, tab-separated
+		internal static void load()
+		{
+			if (!File.Exists(mFile)) return;
+			foreach (string line in File.ReadAllLines(mFile)) {
+				string[] f = line.Split('\t', 3);
+				mPrefs[f[1]] = f[0] == "int" ? int.Parse(f[2]) : f[2];
+			}
+		}
+
+		private static void save()
+		{
+			if (mFile == null) return;
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, object> p in mPrefs) lines.Add((p.Value is int ? "int" : "string") + "\t" + p.Key + "\t" + p.Value);
+			File.WriteAllLines(mFile, lines);
+		}
 	}
 }

@@ -21,6 +21,13 @@ namespace UnityEngine
 			Screen.height = _height;
 		}
 
+		// PlayerPrefs are read from _file now and written to it whenever a value is set
+		public static void KeepPrefs(string _file)
+		{
+			PlayerPrefs.mFile = _file;
+			PlayerPrefs.load();
+		}
+
 		// Pixels, y up; read by Input at the next RunFrame
 		public static void SetMouse(float _x, float _y, bool _pressed)
 		{
