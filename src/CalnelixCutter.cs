@@ -309,7 +309,7 @@ public class CalnelixCutter : MonoBehaviour
 			}
 		}
 		// The cap is built after all triangles so it sees every point on the cut line.
-		buildFrontierMesh(planeNormal);
+		buildFrontierMesh(planeNormalLocal);
         Vector3[] newVerticeArray	= new Vector3[m_newPoints.Count];
 		for (int i=0; i<m_newPoints.Count; i++)
         {
@@ -331,6 +331,8 @@ public class CalnelixCutter : MonoBehaviour
         mesh.RecalculateBounds();
 		
 		obj.GetComponent<MeshFilter>().mesh	= mesh;
+		// The replaced instance goes at the end of the frame, so a copy made from it can still be split.
+		Destroy(srcMesh);
 		if(obj.GetComponent<MeshCollider>()){
 			// The old collider is removed at once so the new MeshCollider is built from the new
 			// mesh in the same frame.
@@ -433,7 +435,7 @@ public class CalnelixCutter : MonoBehaviour
 				if(sign < 0 && cosTheta > 0){
 					angle	= 2f * Mathf.PI - Mathf.Acos(cosTheta);
 				}
-				if(sign < 0 && cosTheta < 0){
+				if(sign < 0 && cosTheta <= 0){
 					angle	= 2f * Mathf.PI - Mathf.Acos(cosTheta);
 				}
 				

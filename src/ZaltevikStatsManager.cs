@@ -38,16 +38,15 @@ public class ZaltevikStatsManager : MonoBehaviour {
 				if (_time <= 0) {
 						return;
 				}
-				// Parameter values are concatenated without URL encoding, so any value containing
-				// '&', ';' or spaces changes the query string.
+				// The device's strings are escaped, so a space, '&' or ';' in one stays in its value.
 				string statsUrl = "http://stats-api.example/update/game/level?" +
 				"world=" + _world +
 				"&level=" + _level +
 				"&star=" + _nbStar +
 				"&time=" + _time +
 				"&state=" + _state +
-				"&udid=" + ZaltevikWrapper.getInstance().getDeviceUDID() +
-				"&package=" + ZaltevikWrapper.getInstance().getPackageName() +
+				"&udid=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getDeviceUDID()) +
+				"&package=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getPackageName()) +
 				"&version=" + ZaltevikWrapper.getInstance().getVersionCode() +
 				"&date=" + ZaltevikUtil.getTimestamp() +
 				"&dateOffset=" + ZaltevikUtil.getTimezoneOffset() +
@@ -64,16 +63,16 @@ public class ZaltevikStatsManager : MonoBehaviour {
 		public void StartSendApplicationData ()
 		{
 				String statsUrl = "http://stats-api.example/update/application/launch?" +
-				"package=" + ZaltevikWrapper.getInstance().getPackageName() +
+				"package=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getPackageName()) +
 				"&version=" + ZaltevikWrapper.getInstance().getVersionCode() +
-				"&udid=" + ZaltevikWrapper.getInstance().getDeviceUDID() +
+				"&udid=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getDeviceUDID()) +
 				"&date=" + ZaltevikUtil.getTimestamp() +
 				"&dateOffset=" + ZaltevikUtil.getTimezoneOffset() +
-				"&lang=" + ZaltevikWrapper.getInstance().getLanguage() +
-				"&country=" + ZaltevikWrapper.getInstance().getCountry() +
-				"&model=" + ZaltevikWrapper.getInstance().getDeviceModel() +
+				"&lang=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getLanguage()) +
+				"&country=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getCountry()) +
+				"&model=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getDeviceModel()) +
 				"&network=" + ZaltevikWrapper.getInstance().isNetworkReachable() +
-				"&installedFrom=" + ZaltevikWrapper.getInstance().getInstallerPackageName();
+				"&installedFrom=" + Uri.EscapeDataString (ZaltevikWrapper.getInstance().getInstallerPackageName());
 		
 				StartCoroutine (sendStatData (statsUrl, "SEND_APPLICATION_STAT"));
 		}

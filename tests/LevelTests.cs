@@ -230,14 +230,19 @@ public class LevelTests
 		Assert.Contains("&state=1&", Assert.Single(stats(_out)));
 	}
 
-	// through the middle: four side faces crossed, one end kept and one dropped; a corner cut off obliquely
+	// through the middle: four side faces crossed, one end kept and one dropped; a corner cut off obliquely; a box turned around; across
 	[Theory]
-	[InlineData(-6, 0, -6, -4, 22, 22)]
-	[InlineData(-7, -1.2f, -5.2f, -3, 24, 16)]
-	public void cutKeepsEachSideOfTheGapAndClosesThePieces(float _x1, float _y1, float _x2, float _y2, int _kept, int _copied)
+	[InlineData(-6, 0, -6, -4, 0, 22, 22)]
+	[InlineData(-7, -1.2f, -5.2f, -3, 0, 24, 16)]
+	[InlineData(-6, 0, -6, -4, 180, 22, 22)]
+	[InlineData(-8, -2, -4, -2, 0, 22, 22)]
+	public void cutKeepsEachSideOfTheGapAndClosesThePieces(float _x1, float _y1, float _x2, float _y2, float _turn, int _kept, int _copied)
 	{
 		Play.start("World1Level1");
 		GameObject _box = box("Box", -6, -2);
+		Quaternion _rotation = Quaternion.identity;
+		_rotation.eulerAngles = new Vector3(0, _turn, 0);
+		_box.transform.rotation = _rotation;
 		Vector3 _down = new Vector3(_x1, _y1, -20), _up = new Vector3(_x2, _y2, -20);
 		Assert.True(cut(_down, _up));
 		GameObject _clone = find("Box(Clone)");
@@ -245,16 +250,15 @@ public class LevelTests
 		Assert.Equal(-0.05f, side(_box, _down, _normal)[1], 4);
 		Assert.Equal(0.05f, side(_clone, _down, _normal)[0], 4);
 		Assert.Equal(new[] { _kept, _copied }, new[] { mesh(_box).triangles.Length / 3, mesh(_clone).triangles.Length / 3 });
-		// closed: every edge is shared by two triangles
+		// closed and wound one way: every edge runs once each way
 		foreach (GameObject _piece in new[] { _box, _clone }) {
 			int[] _t = mesh(_piece).triangles;
 			Dictionary<(int, int), int> _edges = new Dictionary<(int, int), int>();
 			for (int i = 0; i < _t.Length; i++) {
 				int _a = _t[i], _b = _t[i % 3 == 2 ? i - 2 : i + 1];
-				(int, int) _edge = (Math.Min(_a, _b), Math.Max(_a, _b));
-				_edges[_edge] = _edges.GetValueOrDefault(_edge) + 1;
+				_edges[(_a, _b)] = _edges.GetValueOrDefault((_a, _b)) + 1;
 			}
-			Assert.All(_edges.Values, n => Assert.Equal(2, n));
+			Assert.All(_edges, e => Assert.Equal((1, 1), (e.Value, _edges.GetValueOrDefault((e.Key.Item2, e.Key.Item1)))));
 		}
 	}
 

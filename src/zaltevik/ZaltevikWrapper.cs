@@ -160,8 +160,9 @@ namespace zaltevik
 			//Get Activity Instance
 			IntPtr fieldID = AndroidJNI.GetStaticFieldID(myCalnelixUnityPlayerActivityClass, "mCurrentCalnelixUnityPlayerActivity", "Lcom/prilaro/android/library/activity/CalnelixUnityPlayerActivity;");
 			// The method IDs above are resolved on the class, while the calls below need an
-			// instance. This reads the activity instance from the static field.
-			mCalnelixUnityPlayerActivityInstance = AndroidJNI.GetStaticObjectField(myCalnelixUnityPlayerActivityClass, fieldID);
+			// instance. This reads the activity instance from the static field and keeps it as a
+			// global reference, which stays valid for the later calls.
+			mCalnelixUnityPlayerActivityInstance = AndroidJNI.NewGlobalRef(AndroidJNI.GetStaticObjectField(myCalnelixUnityPlayerActivityClass, fieldID));
 
 
 			// Get Admob ad sizes

@@ -86,6 +86,12 @@ namespace UnityEngine
 			return handle ("activity");
 		}
 
+		// the stand-in's handles never expire, so a global reference is the same handle
+		public static IntPtr NewGlobalRef (IntPtr _object)
+		{
+			return _object;
+		}
+
 		public static int GetStaticIntField (IntPtr _class, IntPtr _field)
 		{
 			return mStaticIntFields [(string)get (_field)];
