@@ -230,7 +230,7 @@ public class LevelTests
 		Assert.Contains("&state=1&", Assert.Single(stats(_out)));
 	}
 
-	// through the middle: four side faces crossed, one end kept and one dropped; a corner cut off obliquely; a box turned around; across
+	// through the middle: four side faces crossed, one end kept and one dropped; a corner cut off obliquely; a box turned around; a horizontal swipe
 	[Theory]
 	[InlineData(-6, 0, -6, -4, 0, 22, 22)]
 	[InlineData(-7, -1.2f, -5.2f, -3, 0, 24, 16)]
