@@ -56,7 +56,7 @@ public class CalnelixCutter : MonoBehaviour
 	private List<Vector3> m_newPointsOnFrontier;
 	
 	//===============================================================================
-	//		Public fucntions
+	//		Public functions
 	//===============================================================================
 	public void setMouseUpAndDownPosition(Vector3 _upPosition, Vector3 _downPosition){
 		mouseUpPosition = _upPosition;
@@ -64,7 +64,7 @@ public class CalnelixCutter : MonoBehaviour
 	}
 	
 	//===============================================================================
-	//		Private fucntions
+	//		Private functions
 	//===============================================================================
 	void Awake()
 	{
@@ -97,7 +97,7 @@ public class CalnelixCutter : MonoBehaviour
 			Vector3 position	= computeNewCutterPosition();
 			mouseDownPosition	= position;
 			
-			Ray ray	= Camera.mainCamera.ScreenPointToRay(Input.mousePosition);;
+			Ray ray	= Camera.mainCamera.ScreenPointToRay(Input.mousePosition);
 			mouseClickPosition	= ray.GetPoint(cutterDistanceAlongZ);
 			
 			cutterObject.active	= true;
@@ -108,7 +108,7 @@ public class CalnelixCutter : MonoBehaviour
 			Vector3 position	= computeNewCutterPosition();
 			Debug.DrawRay(mouseDownPosition, position - mouseDownPosition);
 			
-			Ray ray	= Camera.mainCamera.ScreenPointToRay(Input.mousePosition);;
+			Ray ray	= Camera.mainCamera.ScreenPointToRay(Input.mousePosition);
 			mouseMovePosition	= ray.GetPoint(cutterDistanceAlongZ);
 			
 			drawCutterObject();
@@ -147,9 +147,7 @@ public class CalnelixCutter : MonoBehaviour
 		// gives 1,1.
 		Vector2 mouseScreenPos	= 2f*  new Vector2 (Input.mousePosition.x / Screen.width - 0.5f, Input.mousePosition.y / Screen.height - 0.5f);
 		Transform c				= camera.transform;
-    	Vector3 point 			= c.position + cutterDistanceAlongZ * c.forward + mouseScreenPos.x * halfWidth* c.right 	+ mouseScreenPos.y * halfHeight * c.up;
-		 
-		return point;
+    	return c.position + cutterDistanceAlongZ * c.forward + mouseScreenPos.x * halfWidth* c.right 	+ mouseScreenPos.y * halfHeight * c.up;
 	}
 	/*
 	* Try to splitt the gameObject with the mouseDownPosition and mouseUpPosition
@@ -207,7 +205,7 @@ public class CalnelixCutter : MonoBehaviour
 						
 						// The copy is made before either split, so both halves start from the full
 						// original mesh.
-						GameObject newOjbet1	= Instantiate(objToBeCut, objToBeCut.transform.position, objToBeCut.transform.rotation) as GameObject;
+						GameObject newObject1	= Instantiate(objToBeCut, objToBeCut.transform.position, objToBeCut.transform.rotation) as GameObject;
 						
 						// Each half is trimmed to its own side of a slab cutterThickness wide,
 						// leaving a gap between the pieces.
@@ -215,15 +213,15 @@ public class CalnelixCutter : MonoBehaviour
 						Vector3	plan1Center	= centerPlanPos + 0.5f * cutterThickness * planNormal;
 						
 						splitObject(objToBeCut, plan2Center, planNormal);
-						splitObject(newOjbet1, plan1Center, -planNormal);
+						splitObject(newObject1, plan1Center, -planNormal);
 						
 						//we put back the initial layer
-						newOjbet1.layer		= oldLayer;
+						newObject1.layer		= oldLayer;
 						objToBeCut.layer	= oldLayer;
 						
 						// The copy keeps the original parent so both pieces move with the same
 						// hierarchy.
-						newOjbet1.transform.parent	= objToBeCut.transform.parent;
+						newObject1.transform.parent	= objToBeCut.transform.parent;
 						
 						return true;
 					}
@@ -278,34 +276,34 @@ public class CalnelixCutter : MonoBehaviour
 			{
 				int newIndA	= AddNewVertice(localA);
 				int newIndB	= AddNewVertice(localB);
-				int newIndC	= AddNewVertice(localC);;
+				int newIndC	= AddNewVertice(localC);
 				m_newTriangles.Add(newIndA);
 				m_newTriangles.Add(newIndB);
 				m_newTriangles.Add(newIndC);
 			}
 			else if(distA < 0 && distB < 0 && distC > 0)
 			{
-				addMeshData1(localA, localB, localC, distA, distB, distC);
+				addClippedQuad(localA, localB, localC, distA, distB, distC);
 			}
 			else if(distA < 0 && distB > 0 && distC < 0)
 			{
-				addMeshData1(localC, localA, localB, distC, distA, distB);
+				addClippedQuad(localC, localA, localB, distC, distA, distB);
 			}
 			else if(distA < 0 && distB > 0 && distC > 0)
 			{
-				addMeshData2(localA, localB, localC, distA, distB, distC);
+				addClippedTriangle(localA, localB, localC, distA, distB, distC);
 			}
 			else if(distA > 0 && distB < 0 && distC < 0)
 			{
-				addMeshData1(localB, localC, localA, distB, distC, distA);
+				addClippedQuad(localB, localC, localA, distB, distC, distA);
 			}
 			else if(distA > 0 && distB < 0 && distC > 0)
 			{
-				addMeshData2(localB, localC, localA, distB, distC, distA);
+				addClippedTriangle(localB, localC, localA, distB, distC, distA);
 			}
 			else if(distA > 0 && distB > 0 && distC < 0)
 			{
-				addMeshData2(localC, localA, localB, distC, distA, distB);
+				addClippedTriangle(localC, localA, localB, distC, distA, distB);
 			}
 		}
 		// The cap is built after all triangles so it sees every point on the cut line.
@@ -339,13 +337,13 @@ public class CalnelixCutter : MonoBehaviour
 			DestroyImmediate(obj.GetComponent<MeshCollider>());
 		}
 		obj.AddComponent<MeshCollider>();
-		(obj.GetComponent<MeshCollider>() as MeshCollider).sharedMesh	= (obj.GetComponent<MeshFilter>() as MeshFilter).mesh;
-		 (obj.GetComponent<MeshCollider>() as MeshCollider).convex = true;
+		obj.GetComponent<MeshCollider>().sharedMesh	= obj.GetComponent<MeshFilter>().mesh;
+		obj.GetComponent<MeshCollider>().convex = true;
 	}
 	/// <summary>
 	/// Two vertices inside, C outside: the kept quad A, B, BC, AB is split into two triangles.
 	/// </summary>
-	void addMeshData1(Vector3 localA, Vector3 localB, Vector3 localC, float distA, float distB, float distC)
+	void addClippedQuad(Vector3 localA, Vector3 localB, Vector3 localC, float distA, float distB, float distC)
 	{
 		// Interpolation factor is the share of the edge inside; distances -1 and 3 give 1/4 of the
 		// way from A to C.
@@ -372,7 +370,7 @@ public class CalnelixCutter : MonoBehaviour
 	/// <summary>
 	/// Only A is inside, so one smaller triangle A, AB, AC is kept.
 	/// </summary>
-	void addMeshData2(Vector3 localA, Vector3 localB, Vector3 localC, float distA, float distB, float distC)
+	void addClippedTriangle(Vector3 localA, Vector3 localB, Vector3 localC, float distA, float distB, float distC)
 	{
 		Vector3	localAB	= localA + Mathf.Abs(distA/(distB-distA)) * (localB - localA);
 		Vector3	localAC	= localA + Mathf.Abs(distA/(distC-distA)) * (localC - localA);
@@ -411,7 +409,7 @@ public class CalnelixCutter : MonoBehaviour
 			
 			// Points are sorted by their angle around the centre, from 0 to 2 pi measured from the
 			// first point, to build a triangle fan in order.
-			SortedDictionary<float, Vector3>	dictionnary	= new SortedDictionary<float, Vector3>();
+			SortedDictionary<float, Vector3>	dictionary	= new SortedDictionary<float, Vector3>();
 			
 			for(int i = 0; i< m_newPointsOnFrontier.Count; ++i)	
 			{
@@ -441,8 +439,8 @@ public class CalnelixCutter : MonoBehaviour
 				
 				// Points at an equal angle are kept once, since the dictionary can hold only one
 				// value per key.
-				if(!dictionnary.ContainsKey(angle)){
-					dictionnary.Add(angle, m_newPointsOnFrontier[i]);
+				if(!dictionary.ContainsKey(angle)){
+					dictionary.Add(angle, m_newPointsOnFrontier[i]);
 				}
 			}
 			
@@ -457,7 +455,7 @@ public class CalnelixCutter : MonoBehaviour
 			
 			int idNumber			= 0;
 			
-			foreach(KeyValuePair<float, Vector3> pair in dictionnary)
+			foreach(KeyValuePair<float, Vector3> pair in dictionary)
 			{
 				// Cap vertices reuse earlier vertices found within mergingThreshold.
 				firstIndVertice	= AddNewVertice(pair.Value);
