@@ -7,7 +7,7 @@ using zaltevik;
 /// </summary>
 public class MenuWorld : ZaltevikMenuWorld
 {
-	ZaltevikGUISprite	mSpriteSelectLevel;
+	ZaltevikGUISprite	mSpriteSelectWorld;
 	
 	public override void defineScreen()
 	{
@@ -24,8 +24,7 @@ public class MenuWorld : ZaltevikMenuWorld
 	public override void initScreen()
 	{
 		
-		// Note the texture shown is the select-world image, despite the field name.
-		mSpriteSelectLevel = new ZaltevikGUISprite(false, null, new Vector2(.25f, .1f), .5f,
+		mSpriteSelectWorld = new ZaltevikGUISprite(false, null, new Vector2(.25f, .1f), .5f,
 			"RessourcesMenuWorld/img_select_world");
 		// back button
 		mIButtonBack = new ZaltevikGUIImageButton(false, null, new Vector2(.02f, .82f), .1f,
@@ -140,7 +139,7 @@ public class MenuWorld : ZaltevikMenuWorld
 	
 	public override void drawScreen()
 	{
-		mSpriteSelectLevel.draw();
+		mSpriteSelectWorld.draw();
 		// Buttons, stars and labels all belong to mPanel and draw with it.
 		mPanel.draw();
 	}
