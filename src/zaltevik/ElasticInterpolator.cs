@@ -28,10 +28,10 @@ namespace zaltevik
 		}
 		
 		public ElasticInterpolator(
-			float _speed,
+			float _duration,
 			float _start, float _end,
 			float _damping, float _omega,
-			Interpolator.OnFinished _cb) : base(_speed, _cb)
+			Interpolator.OnFinished _cb) : base(_duration, _cb)
 		{
 			initElasticInterpolator(_damping, _omega);
 			
@@ -39,10 +39,10 @@ namespace zaltevik
 		}
 		
 		public ElasticInterpolator(
-			float _speed,
+			float _duration,
 			Vector2 _start, Vector2 _end,
 			float _damping, float _omega,
-			Interpolator.OnFinished _cb) : base(_speed, _cb)
+			Interpolator.OnFinished _cb) : base(_duration, _cb)
 		{
 			initElasticInterpolator(_damping, _omega);
 			
@@ -50,10 +50,10 @@ namespace zaltevik
 		}
 		
 		public ElasticInterpolator(
-			float _speed,
+			float _duration,
 			Vector3 _start, Vector3 _end,
 			float _damping, float _omega,
-			Interpolator.OnFinished _cb) : base(_speed, _cb)
+			Interpolator.OnFinished _cb) : base(_duration, _cb)
 		{
 			initElasticInterpolator(_damping, _omega);
 			

@@ -28,10 +28,10 @@ namespace zaltevik
 		{
 		}
 		
-		public Interpolator(float _speed, Interpolator.OnFinished _cb)
+		public Interpolator(float _duration, Interpolator.OnFinished _cb)
 		{
-			// The argument is a duration in seconds, stored as a rate; 0 gives infinity.
-			speed = 1f/_speed;
+			// Stored as a rate; a duration of 0 gives infinity.
+			speed = 1f/_duration;
 			cbOnFinished = _cb;
 			step = 0;
 		}

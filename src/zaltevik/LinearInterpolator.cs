@@ -10,21 +10,21 @@ namespace zaltevik
 		{
 		}
 		
-		public LinearInterpolator(float _speed, float _start, float _end, Interpolator.OnFinished _cb = null)
-			: base(_speed, _cb)
+		public LinearInterpolator(float _duration, float _start, float _end, Interpolator.OnFinished _cb = null)
+			: base(_duration, _cb)
 		{
 			defineFloatInterpolator(_start, _end);
 		}
 		
-		public LinearInterpolator(float _speed, Vector2 _start, Vector2 _end, Interpolator.OnFinished _cb = null)
-			: base(_speed, _cb)
+		public LinearInterpolator(float _duration, Vector2 _start, Vector2 _end, Interpolator.OnFinished _cb = null)
+			: base(_duration, _cb)
 		{
 			defineVector2Interpolator(_start, _end);
 		}
 		
 		
-		public LinearInterpolator(float _speed, Vector3 _start, Vector3 _end, Interpolator.OnFinished _cb = null) 
-			: base(_speed, _cb)
+		public LinearInterpolator(float _duration, Vector3 _start, Vector3 _end, Interpolator.OnFinished _cb = null) 
+			: base(_duration, _cb)
 		{
 			defineVector3Interpolator(_start, _end);
 		}

@@ -13,30 +13,30 @@ namespace zaltevik
 		}
 		
 		public PowInterpolator(
-			float _speed,
+			float _duration,
 			float _start, float _end,
 			float _pow,
-			Interpolator.OnFinished _cb) : base(_speed, _cb)
+			Interpolator.OnFinished _cb) : base(_duration, _cb)
 		{
 			initPowInterpolator(_pow);
 			defineFloatInterpolator(_start, _end);
 		}
 		
 		public PowInterpolator(
-			float _speed,
+			float _duration,
 			Vector2 _start, Vector2 _end, 
 			float _pow,
-			Interpolator.OnFinished _cb) : base(_speed, _cb)
+			Interpolator.OnFinished _cb) : base(_duration, _cb)
 		{
 			initPowInterpolator(_pow);
 			defineVector2Interpolator(_start, _end);
 		}
 		
 		public PowInterpolator(
-			float _speed,
+			float _duration,
 			Vector3 _start, Vector3 _end,
 			float _pow,
-			Interpolator.OnFinished _cb) : base(_speed, _cb)
+			Interpolator.OnFinished _cb) : base(_duration, _cb)
 		{
 			initPowInterpolator(_pow);
 			defineVector3Interpolator(_start, _end);
