@@ -386,7 +386,7 @@ namespace zaltevik
 			// from the Android path.
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetDeviceUDID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			this.deviceUDID = returnValue;
 			
@@ -404,7 +404,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetDeviceModelID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -420,7 +420,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetDeviceDisplayDensityID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -431,8 +431,7 @@ namespace zaltevik
 		public MyStruct getDisplayDensity()
 		{
 			ZaltevikUtil.showLog ("Call getLoadCountry");
-			MyStruct returnValue = new MyStruct ();
-			return returnValue;
+			return new MyStruct();
 		}
 
 		public string getDeviceDisplayLayoutSize()
@@ -446,7 +445,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetDeviceDisplayLayoutSizeID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -457,8 +456,7 @@ namespace zaltevik
 		public MyStruct getLoadDisplayLayoutSize()
 		{
 			ZaltevikUtil.showLog ("getLoadDisplayLayoutSize");
-			MyStruct returnValue = new MyStruct ();
-			return returnValue;
+			return new MyStruct();
 		}
 
 		public string getLanguage()
@@ -472,7 +470,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetLanguageID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -500,7 +498,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetCountryID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -524,10 +522,7 @@ namespace zaltevik
 				return true;
 			}
 			
-			bool returnValue = false;
-			returnValue = AndroidJNI.CallBooleanMethod(this.mCalnelixUnityPlayerActivityInstance, this.mIsAccountCreatedMethodID, new jvalue[0]);
-
-			return returnValue;
+			return AndroidJNI.CallBooleanMethod(this.mCalnelixUnityPlayerActivityInstance, this.mIsAccountCreatedMethodID, new jvalue[0]);
 		}
 
 		public void launchZaltevikReferenceList()
@@ -552,7 +547,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetSecurityNameID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -579,7 +574,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetPackageNameID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -590,8 +585,7 @@ namespace zaltevik
 		public MyStruct getLoadProdName()
 		{
 			ZaltevikUtil.showLog ("Call getLoadProdName");
-			MyStruct returnValue = new MyStruct();
-			return returnValue;
+			return new MyStruct();
 		}
 
 		public string getVersionName()
@@ -605,7 +599,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetVersionNameID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -633,7 +627,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallIntMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetVersionCodeID, new jvalue[0]).ToString();
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -662,7 +656,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallIntMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetAndroidVersionID, new jvalue[0]).ToString();
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -678,7 +672,7 @@ namespace zaltevik
 			string returnValue = string.Empty;
 			string nativeReturnValue = AndroidJNI.CallStringMethod(this.mCalnelixUnityPlayerActivityInstance, this.mGetInstallerPNameID, new jvalue[0]);
 			if (nativeReturnValue != null) {
-				returnValue = nativeReturnValue.ToString();
+				returnValue = nativeReturnValue;
 			}
 			return returnValue;
 		}
@@ -694,10 +688,7 @@ namespace zaltevik
 				return true;
 			}
 			
-			bool returnValue = false;
-			returnValue = AndroidJNI.CallBooleanMethod(this.mCalnelixUnityPlayerActivityInstance, this.mIsNetworkReachableID, new jvalue[0]);
-
-			return returnValue;
+			return AndroidJNI.CallBooleanMethod(this.mCalnelixUnityPlayerActivityInstance, this.mIsNetworkReachableID, new jvalue[0]);
 		}
 
 		public void launchRatePopup()
@@ -738,10 +729,7 @@ namespace zaltevik
 				return false;
 			}
 			
-			bool returnValue = false;
-			returnValue = AndroidJNI.CallBooleanMethod(this.mCalnelixUnityPlayerActivityInstance, this.mIsBannerRemovedID, new jvalue[0]);
-
-			return returnValue;
+			return AndroidJNI.CallBooleanMethod(this.mCalnelixUnityPlayerActivityInstance, this.mIsBannerRemovedID, new jvalue[0]);
 		}
 
 		public void startInAppDialog(string _itemID)
@@ -794,8 +782,7 @@ namespace zaltevik
 				return 0;
 			}
 			
-			long returnValue = 0;
-			returnValue = AndroidJNI.CallLongMethod (this.mCalnelixUnityPlayerActivityInstance, this.mGetTotalTimeSpentOnApplicationID, new jvalue[0]);
+			long returnValue = AndroidJNI.CallLongMethod (this.mCalnelixUnityPlayerActivityInstance, this.mGetTotalTimeSpentOnApplicationID, new jvalue[0]);
 			ZaltevikUtil.showLog ("getTotalTimeSpentOnApplication  " + returnValue.ToString());
 
 			return returnValue;
