@@ -22,7 +22,6 @@ public class GravityUseScript : MonoBehaviour {
 		if( Input.GetMouseButtonDown(0))
 		{
 			RaycastHit hit;
-			hit = new RaycastHit();
 			// The tap reaches only this board if it is the first hit within 100 units of the
 			// camera.
 			if (!Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100))
@@ -63,6 +62,6 @@ public class GravityUseScript : MonoBehaviour {
 		
 		// Stops the platform movement so it does not fight the physics.
 		if(this.GetComponent<TranslationBehavior>())
-			(this.GetComponent<TranslationBehavior>()).enabled = false;
+			this.GetComponent<TranslationBehavior>().enabled = false;
 	}
 }
