@@ -9,11 +9,11 @@ public class ZaltevikAudioManager : MonoBehaviour {
 				so_Instance = FindObjectOfType(typeof(ZaltevikAudioManager)) as ZaltevikAudioManager;
 				if (so_Instance == null) {
 					ZaltevikUtil.showLog("Could not locate an ZaltevikAudioManager object. Creating one...");
-					GameObject an_Zaltevik = GameObject.Find("UIManager");
-					if (an_Zaltevik == null) {
-						an_Zaltevik = new GameObject("ZaltevikAudioManager");
+					GameObject _object = GameObject.Find("UIManager");
+					if (_object == null) {
+						_object = new GameObject("ZaltevikAudioManager");
 					}
-					so_Instance = an_Zaltevik.AddComponent(typeof(ZaltevikAudioManager)) as ZaltevikAudioManager;
+					so_Instance = _object.AddComponent(typeof(ZaltevikAudioManager)) as ZaltevikAudioManager;
 				}
 			}
 			return so_Instance;

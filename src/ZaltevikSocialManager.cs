@@ -3,7 +3,7 @@ using System;
 using zaltevik;
 
 /**
- * This classe managed launch to make a post on facebook/twitter from Sleeiceween
+ * This classe managed launch to make a post on facebook/twitter from Sliceween
  */
 public class ZaltevikSocialManager : MonoBehaviour {
 	// instance
@@ -19,11 +19,11 @@ public class ZaltevikSocialManager : MonoBehaviour {
 								so_Instance = FindObjectOfType (typeof(ZaltevikSocialManager)) as ZaltevikSocialManager;
 								if (so_Instance == null) {
 										ZaltevikUtil.showLog ("Could not locate an ZaltevikSocialManager object. Creating one...");
-										GameObject an_Zaltevik = GameObject.Find ("UIManager");
-										if (an_Zaltevik == null) {
-												an_Zaltevik = new GameObject ("ZaltevikSocialManager");
+										GameObject _object = GameObject.Find ("UIManager");
+										if (_object == null) {
+												_object = new GameObject ("ZaltevikSocialManager");
 										}
-										so_Instance = an_Zaltevik.AddComponent (typeof(ZaltevikSocialManager)) as ZaltevikSocialManager;
+										so_Instance = _object.AddComponent (typeof(ZaltevikSocialManager)) as ZaltevikSocialManager;
 								}
 						}
 
@@ -134,8 +134,6 @@ public class ZaltevikSocialManager : MonoBehaviour {
 
 		public string getShareMessage ()
 		{
-				string s = string.Empty;
-				s = " on the Play Store!";
-				return "You should try Sliceween" + s;
+				return "You should try Sliceween on the Play Store!";
 		}
 }

@@ -9,22 +9,22 @@ using zaltevik;
  */
 public class ZaltevikStatsManager : MonoBehaviour {
 	// instance
-	private static ZaltevikStatsManager an_Instance = null;
+	private static ZaltevikStatsManager so_Instance = null;
 	public static ZaltevikStatsManager instance {
 		get {
-						if (an_Instance == null) {
-								an_Instance = FindObjectOfType (typeof(ZaltevikStatsManager)) as ZaltevikStatsManager;
+						if (so_Instance == null) {
+								so_Instance = FindObjectOfType (typeof(ZaltevikStatsManager)) as ZaltevikStatsManager;
 								// If it is still null, create a new instance
-								if (an_Instance == null) {
+								if (so_Instance == null) {
 										ZaltevikUtil.showLog ("Could not locate an ZaltevikStatsManager object. Creating one...");
-										GameObject an_Zaltevik = GameObject.Find ("UIManager");
-										if (an_Zaltevik == null) {
-												an_Zaltevik = new GameObject ("ZaltevikStatsManager");
+										GameObject _object = GameObject.Find ("UIManager");
+										if (_object == null) {
+												_object = new GameObject ("ZaltevikStatsManager");
 										}
-										an_Instance = an_Zaltevik.AddComponent (typeof(ZaltevikStatsManager)) as ZaltevikStatsManager;
+										so_Instance = _object.AddComponent (typeof(ZaltevikStatsManager)) as ZaltevikStatsManager;
 								}
 						}
-						return an_Instance;
+						return so_Instance;
 				}
 	}
 		

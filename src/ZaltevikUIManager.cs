@@ -9,11 +9,11 @@ public class ZaltevikUIManager : MonoBehaviour {
 				so_Instance = FindObjectOfType(typeof(ZaltevikUIManager)) as ZaltevikUIManager;
 				if (so_Instance == null) {
 					ZaltevikUtil.showLog("Could not locate an ZaltevikUIManager object. Creating one...");
-					GameObject an_Zaltevik = GameObject.Find("UIManager");
-					if (an_Zaltevik == null) {
-						an_Zaltevik = new GameObject("ZaltevikUIManager");
+					GameObject _object = GameObject.Find("UIManager");
+					if (_object == null) {
+						_object = new GameObject("ZaltevikUIManager");
 					}
-					so_Instance = an_Zaltevik.AddComponent(typeof(ZaltevikUIManager)) as ZaltevikUIManager;
+					so_Instance = _object.AddComponent(typeof(ZaltevikUIManager)) as ZaltevikUIManager;
 				}
 			}
 			return so_Instance;
