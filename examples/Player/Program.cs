@@ -9,7 +9,7 @@ public static class Scenes
 {
 	public static void register()
 	{
-		Host.RegisterScene("Menu", buildMenu);
+		Host.RegisterScene(ZaltevikUIManager.MENU_SCENE, buildMenu);
 		Host.RegisterScene("World\\d+Level\\d+", buildLevel);
 	}
 
