@@ -1,4 +1,4 @@
-// The level jobs (gaps.md D 7-15, 18) through the Player's level scene; the cutter's and the round end's rules.
+// The level's play through the Player's level scene; the cutter's and the round end's rules.
 using System;
 using System.Collections.Generic;
 using System.IO;

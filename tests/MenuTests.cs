@@ -1,4 +1,4 @@
-// Menu, world and level pickers, the pause and end popups: the buttons clicked as drawn (gaps.md part D, jobs 1-6, 16, 17).
+// Menu, world and level pickers, the pause and end popups: the buttons clicked as drawn.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -29,7 +29,6 @@ public class MenuTests
 		return _out.ToString().Substring(_mark);
 	}
 
-	// job 1
 	[Fact]
 	public void mainMenuAccountAndPlay()
 	{
@@ -41,7 +40,6 @@ public class MenuTests
 		Assert.NotEmpty(Play.drawn("RessourcesMenuWorld/img_select_world"));
 	}
 
-	// job 2
 	[Theory]
 	[InlineData("RessourcesMenuCenter/btn_social_facebook", "[activity] shareOnFacebook(" + SHARE_IMAGE + ", \"http://store-link.example/swaf\", "
 		+ DESCRIPTION + ", \"You should try Sliceween on the Play Store!\")", "ShareFacebookMenu")]
@@ -55,7 +53,7 @@ public class MenuTests
 		Assert.Contains("[activity] trackEvent(\"Sliceween\", \"" + _event + "\", \"Launch\", 0)", _out.ToString());
 	}
 
-	// job 3, on the menu and on the pause popup
+	// on the menu and on the pause popup
 	[Theory]
 	[InlineData("Menu", null, "RessourcesMenuCenter/btn_play")]
 	[InlineData("World1Level1", "bouton/btn_popup_pause", "bouton/btn_pause_resume")]
@@ -72,7 +70,6 @@ public class MenuTests
 		Assert.DoesNotContain("[sound]", after(_out, _mark));
 	}
 
-	// job 4
 	[Fact]
 	public void moreGamesAndNoMoreAds()
 	{
@@ -89,7 +86,6 @@ public class MenuTests
 		Assert.Empty(Play.drawn("RessourcesMenuCenter/btn_no_more_ads"));
 	}
 
-	// job 5
 	[Fact]
 	public void worldPicker()
 	{
@@ -114,7 +110,6 @@ public class MenuTests
 		Assert.Single(Play.drawn("RessourcesMenuLevel/btn_level"));
 	}
 
-	// job 6
 	[Fact]
 	public void levelPicker()
 	{
@@ -143,7 +138,7 @@ public class MenuTests
 		return float.Parse(_drawn.Split(' ')[2]);
 	}
 
-	// job 16: pause, resume, then home, replay or skip
+	// pause, resume, then home, replay or skip
 	[Theory]
 	[InlineData("bouton/btn_pause_home", "RessourcesMenuCenter/btn_play", 1)]
 	[InlineData("bouton/btn_pause_replay", "bouton/btn_popup_pause", 1)]
@@ -180,7 +175,6 @@ public class MenuTests
 		return _out;
 	}
 
-	// job 17
 	[Theory]
 	[InlineData(true, "bouton/btn_popup_home", 1, "RessourcesMenuCenter/btn_play")]
 	[InlineData(true, "bouton/btn_popup_replay", 1, "bouton/btn_popup_pause")]

@@ -1,4 +1,4 @@
-// Stats over HTTP, the texture cache, the interpolators and the Android bridge (gaps.md part D, jobs 19-22).
+// Stats over HTTP, the texture cache, the interpolators and the Android bridge.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,7 +37,6 @@ public class ServiceTests
 		return _values;
 	}
 
-	// job 19
 	[Fact]
 	public void launchStatsSentOrQueuedAndResent()
 	{
@@ -86,7 +85,6 @@ public class ServiceTests
 		Assert.Equal("", PlayerPrefs.GetString("SEND_LEVEL_STAT"));
 	}
 
-	// job 20
 	[Fact]
 	public void textureLoadedOnceWithIconFallback()
 	{
@@ -108,7 +106,7 @@ public class ServiceTests
 		Assert.Null(ZaltevikTextureManager.GetTexture(null));
 	}
 
-	// job 21: 0.25 s is 8 frames of 4/30
+	// 0.25 s is 8 frames of 4/30
 	[Fact]
 	public void interpolatorsEaseOverTheirDuration()
 	{
@@ -147,7 +145,6 @@ public class ServiceTests
 		Assert.Equal(10f, _elastic[31]);
 	}
 
-	// job 22
 	[Fact]
 	public void wrapperCallsReachTheActivity()
 	{
